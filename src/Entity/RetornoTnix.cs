@@ -1,0 +1,7 @@
+namespace IntegracaoSolviVel.Entity
+{
+    public class RetornoTnix
+    {
+        public Tnix tnix { get; set; }
+    }       
+}

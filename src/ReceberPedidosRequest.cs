@@ -1,0 +1,13 @@
+using System;
+
+namespace IntegracaoSolviVel
+{
+    /// <summary>
+    /// Requires only the session token.
+    /// </summary>
+    [Serializable]
+    public class ReceberPedidosRequest
+    {
+        public string token { get; set; }
+    }
+}

@@ -1,0 +1,22 @@
+using System.Xml.Serialization;
+namespace IntegracaoSolviVel
+{
+    /// <summary>
+    /// Result of refusing an order: protocol, status and message.
+    /// </summary>
+    [System.Serializable()]
+    [System.Xml.Serialization.XmlRoot(ElementName = "recusarPedidoResult")]
+    public class RecusarPedidoResult
+    {
+
+        [System.Xml.Serialization.XmlElement(ElementName = "idProtocolo")]
+        public string IdProtocolo { get; set; }
+
+        [System.Xml.Serialization.XmlElement(ElementName = "status")]
+        public string Status { get; set; }
+
+        [System.Xml.Serialization.XmlElement(ElementName = "message")]
+        public string Message { get; set; }
+    }
+
+}
