@@ -31,5 +31,13 @@ namespace IntegracaoSolviVel
         {
             this.xmlns.Add("soapenv", "http://schemas.xmlsoap.org/soap/envelope/");
         }        
+
+        /// <summary>
+        /// Also binds "dis" to the production or test URI, as the envelopes that bind it themselves do.
+        /// </summary>
+        protected SOAPEnvelope(bool AmbienteProd) : this()
+        {
+            xmlns.Add("dis", AmbienteProd ? "https://api.solvivel.com.br/api/server/distribuidor" : "http://middleware.sin-dev.com.br/api/server/distribuidor");
+        }
     }
 }

@@ -9,7 +9,7 @@ namespace IntegracaoSolviVel.Entity
     public class Autorizacao
     {      
         [XmlElement(ElementName = "autorizacaoRequest")]        
-        public Entity.AutorizacaoRequest AutorizacaoRequest { get; set; }
+        public IntegracaoSolviVel.AutorizacaoRequest AutorizacaoRequest { get; set; }
     }
 
 }

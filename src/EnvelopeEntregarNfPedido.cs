@@ -1,0 +1,24 @@
+using System.Xml.Serialization;
+
+namespace IntegracaoSolviVel
+{
+    /// <summary>
+    /// SOAP envelope of the EntregarNfPedido call, shaped like the other envelopes.
+    /// </summary>
+    [XmlType(Namespace = "http://schemas.xmlsoap.org/soap/envelope/")]
+    [XmlRoot(ElementName = "Envelope", Namespace = "http://schemas.xmlsoap.org/soap/envelope/")]
+    public class EnvelopeEntregarNfPedido : SOAPEnvelope
+    {
+        [XmlAttribute(AttributeName = "dis", Namespace = "http://www.w3.org/2000/xmlns/")]
+        public string Dis { get; set; }
+
+        [XmlElement(ElementName = "Body", Namespace = "http://schemas.xmlsoap.org/soap/envelope/")]
+        public ResponseBodyEntregarNfPedido<entregarNfPedido> body { get; set; }
+
+        public EnvelopeEntregarNfPedido(bool AmbienteProd) : base(AmbienteProd) { }
+        /// <summary>
+        /// Parameterless constructor for XmlSerializer only. No "dis" namespace is added.
+        /// </summary>
+        public EnvelopeEntregarNfPedido() { }
+    }
+}

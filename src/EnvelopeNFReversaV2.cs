@@ -1,0 +1,25 @@
+using IntegracaoSolviVel.Request;
+using System.Xml.Serialization;
+
+namespace IntegracaoSolviVel
+{
+    /// <summary>
+    /// SOAP envelope of the NFReversaV2 call, shaped like the other envelopes.
+    /// </summary>
+    [XmlType(Namespace = "http://schemas.xmlsoap.org/soap/envelope/")]
+    [XmlRoot(ElementName = "Envelope", Namespace = "http://schemas.xmlsoap.org/soap/envelope/")]
+    public class EnvelopeNFReversaV2 : SOAPEnvelope
+    {
+        [XmlAttribute(AttributeName = "dis", Namespace = "http://www.w3.org/2000/xmlns/")]
+        public string Dis { get; set; }
+
+        [XmlElement(ElementName = "Body", Namespace = "http://schemas.xmlsoap.org/soap/envelope/")]
+        public ResponseBodyNFReversaV2<NFReversaV2Request> body { get; set; }
+
+        public EnvelopeNFReversaV2(bool AmbienteProd) : base(AmbienteProd) { }
+        /// <summary>
+        /// Parameterless constructor for XmlSerializer only. No "dis" namespace is added.
+        /// </summary>
+        public EnvelopeNFReversaV2() { }
+    }
+}
