@@ -130,6 +130,8 @@ namespace IntegracaoSolviVel
                 // The reply is always decoded as UTF-8, ignoring the charset in the response.
                 StreamReader streamReader = new StreamReader(netStream, System.Text.Encoding.UTF8);
                 RetornoXml = streamReader.ReadToEnd();
+                // Closing the reply frees its connection; the default limit is two per host.
+                httpResponse.Close();
             }
             catch (Exception ex)
             {
