@@ -62,9 +62,10 @@ namespace IntegracaoSolviVel
                     Directory.CreateDirectory(TRACKDIRECTORY);
 
                 // The date is formatted on each call, so a run that spans midnight switches to a
-                // new folder and file.
+                // new folder and file. The folder is made with this system's separator, since Mono's
+                // MONO_IOMAP maps the backslashes of the file's path but not of CreateDirectory's.
                 if (!Directory.Exists(string.Format(TRACKDIRECTORYDATE, DateTime.Now.ToString("dd-MM-yyyy"))))
-                    Directory.CreateDirectory(string.Format(TRACKDIRECTORYDATE, DateTime.Now.ToString("dd-MM-yyyy")));
+                    Directory.CreateDirectory(string.Format(TRACKDIRECTORYDATE, DateTime.Now.ToString("dd-MM-yyyy")).Replace('\\', Path.DirectorySeparatorChar));
 
                 // Opens in append mode, so each call adds to the file. Encoding.Default is the
                 // machine's ANSI code page, so characters outside it may not survive.
