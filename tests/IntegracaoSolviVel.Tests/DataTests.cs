@@ -3,7 +3,6 @@ using System.Data;
 using System.Data.SqlClient;
 using System.IO;
 using System.Linq;
-using DataBaseAccessLib;
 using IntegracaoSolviVel.Data;
 using Xunit;
 
@@ -40,16 +39,16 @@ namespace IntegracaoSolviVel.Tests
         }
 
         [Fact]
-        public void DataBaseAccess_open_with_a_wrong_password_is_false_and_says_why()
+        public void With_a_wrong_password_ParametrosConfig_throws_and_GravarLog_keeps_the_reason()
         {
             string config = Path.GetTempFileName();
             File.WriteAllText(config, File.ReadAllText(AppDomain.CurrentDomain.SetupInformation.ConfigurationFile).Replace("Password=senha-teste", "Password=errada"));
             AppDomain domain = AppDomain.CreateDomain("wrong-password", null, new AppDomainSetup { ApplicationBase = AppDomain.CurrentDomain.BaseDirectory, ConfigurationFile = config });
             try
             {
-                domain.DoCallBack(OpenHere);
-                Assert.Equal(false, domain.GetData("opened"));
-                Assert.StartsWith("Login failed for user 'integracao'.", (string)domain.GetData("message"));
+                domain.DoCallBack(UseTheDatabase);
+                Assert.StartsWith("Login failed for user 'integracao'.", (string)domain.GetData("listar"));
+                Assert.StartsWith("Login failed for user 'integracao'.", (string)domain.GetData("gravarLog"));
             }
             finally
             {
@@ -58,11 +57,19 @@ namespace IntegracaoSolviVel.Tests
             }
         }
 
-        private static void OpenHere()
+        private static void UseTheDatabase()
         {
-            DataBaseAccess dba = new DataBaseAccess();
-            AppDomain.CurrentDomain.SetData("opened", dba.open());
-            AppDomain.CurrentDomain.SetData("message", dba.LastMessage);
+            try
+            {
+                new ParametrosConfig().Listar();
+            }
+            catch (Exception ex)
+            {
+                AppDomain.CurrentDomain.SetData("listar", ex.Message);
+            }
+            LogOperacoes log = new LogOperacoes { TabelaLog = "dbo.ksLogOperacoes", CodPedidoPortal = "LOG-2", Action = "a", Protocolo = "", Request = "", Response = "" };
+            log.GravarLog();
+            AppDomain.CurrentDomain.SetData("gravarLog", log.retorno_erro);
         }
 
         [Fact]

@@ -68,6 +68,16 @@ namespace IntegracaoSolviVel.Tests
         }
 
         [Fact]
+        public void Without_TabelaLog_nothing_is_logged()
+        {
+            integra.TabelaLog = "";
+
+            Assert.Equal("OK", Aceitar(Token(), "2006").Status);
+
+            Assert.Equal(0, StandIns.LogRows("2006", "aceitarPedido"));
+        }
+
+        [Fact]
         public void MotivosRecusa_lists_the_reasons_with_their_ids()
         {
             MotivosRecusaV2Result result = integra.MotivosRecusa(new MotivosRecusaRequest { token = Token() });
