@@ -114,7 +114,7 @@ namespace SqlServer
         }
 
         /// <summary>
-        /// A table name, with or without its schema (dbo.).
+        /// A table name, with or without its schema (dbo.), or a column, with or without its table's alias.
         /// </summary>
         private string Name()
         {
@@ -217,7 +217,7 @@ namespace SqlServer
             List<string> names = new List<string>();
             if (!Accept("*"))
             {
-                do names.Add(ColumnName()); while (Accept(","));
+                do names.Add(Name()); while (Accept(","));
             }
             Expect("FROM");
             Table t = TableNamed(Name());
@@ -230,7 +230,7 @@ namespace SqlServer
             if (Accept("ORDER"))
             {
                 Expect("BY");
-                int by = ColumnIndex(t, ColumnName());
+                int by = ColumnIndex(t, Name());
                 bool desc = Accept("DESC");
                 if (!desc) Accept("ASC");
                 rows.Sort((a, b) => (desc ? -1 : 1) * Compare(a[by], b[by]));
@@ -250,7 +250,7 @@ namespace SqlServer
             List<KeyValuePair<int, Func<object[], object>>> sets = new List<KeyValuePair<int, Func<object[], object>>>();
             do
             {
-                int col = ColumnIndex(t, ColumnName());
+                int col = ColumnIndex(t, Name());
                 Expect("=");
                 sets.Add(new KeyValuePair<int, Func<object[], object>>(col, Operand(t)));
             } while (Accept(","));
@@ -274,16 +274,6 @@ namespace SqlServer
             return new Result { Count = t.Rows.RemoveAll(r => where(r)) };
         }
 
-        /// <summary>
-        /// A column, with or without its table's alias.
-        /// </summary>
-        private string ColumnName()
-        {
-            string name = Next();
-            while (Accept(".")) name = Next();
-            return name;
-        }
-
         private Func<object[], bool> Where(Table t)
         {
             Func<object[], bool> all = r => true;
@@ -302,7 +292,7 @@ namespace SqlServer
                     bool not = Accept("<>");
                     if (!not) Expect("=");
                     Func<object[], object> right = Operand(t);
-                    test = r => { object a = left(r), b = right(r); return a != null && b != null && Equal(a, b) != not; };
+                    test = r => { object a = left(r), b = right(r); return a != null && b != null && (Compare(a, b) == 0) != not; };
                 }
                 Func<object[], bool> before = all;
                 all = r => before(r) && test(r);
@@ -333,7 +323,7 @@ namespace SqlServer
             if (tok.Equals("NULL", StringComparison.OrdinalIgnoreCase)) return r => null;
             if (t == null) throw new SqlError(128, 15, "The name \"" + tok + "\" is not permitted in this context.");
             pos--;
-            int col = ColumnIndex(t, ColumnName());
+            int col = ColumnIndex(t, Name());
             return r => r[col];
         }
 
@@ -344,8 +334,13 @@ namespace SqlServer
         {
             if (v == null) return null;
             if (c.Type == "int") return ToInt(v);
-            if (c.Type == "datetime") return v is DateTime ? v : DateTime.Parse(Text(v), CultureInfo.InvariantCulture);
+            if (c.Type == "datetime") return ToDate(v);
             return Text(v);
+        }
+
+        private static DateTime ToDate(object v)
+        {
+            return v is DateTime ? (DateTime)v : DateTime.Parse(Text(v), CultureInfo.InvariantCulture);
         }
 
         private static int ToInt(object v)
@@ -375,7 +370,7 @@ namespace SqlServer
         {
             if (a == null || b == null) return a == null ? (b == null ? 0 : -1) : 1;
             if (a is int || b is int) return ToInt(a).CompareTo(ToInt(b));
-            if (a is DateTime || b is DateTime) return ((DateTime)Store(new Column { Type = "datetime" }, a)).CompareTo(Store(new Column { Type = "datetime" }, b));
+            if (a is DateTime || b is DateTime) return ToDate(a).CompareTo(ToDate(b));
             return string.Compare(Text(a).TrimEnd(' '), Text(b).TrimEnd(' '), StringComparison.OrdinalIgnoreCase);
         }
 
