@@ -44,10 +44,10 @@ namespace IntegracaoSolviVel
         /// </summary>
         public static string TRACKDIRECTORY = ConfigurationManager.AppSettings["TRACKDIRECTORY"] != null ? !string.IsNullOrEmpty(ConfigurationManager.AppSettings["TRACKDIRECTORY"].ToString()) ? ConfigurationManager.AppSettings["TRACKDIRECTORY"].ToString() : (Path.GetDirectoryName(Assembly.GetExecutingAssembly().GetName().CodeBase) + @"\Track").Replace("file:" + @"\", string.Empty) : (Path.GetDirectoryName(Assembly.GetExecutingAssembly().GetName().CodeBase) + @"\Track").Replace("file:" + @"\", string.Empty);
         /// <summary>
-        /// Per-day trace folder template. {0} receives the same "dd-MM-yyyy" string as TRACK, so
-        /// the file always lands inside this folder.
+        /// Per-day trace folder template. {0} receives the same "dd-MM-yyyy" string as TRACK; without
+        /// its own setting it is TRACK's folder, so the file always lands inside this folder.
         /// </summary>
-        public static string TRACKDIRECTORYDATE = ConfigurationManager.AppSettings["TRACKDIRECTORYDATE"] != null ? !string.IsNullOrEmpty(ConfigurationManager.AppSettings["TRACKDIRECTORYDATE"].ToString()) ? ConfigurationManager.AppSettings["TRACKDIRECTORYDATE"].ToString() + @"\{0}" : (Path.GetDirectoryName(Assembly.GetExecutingAssembly().GetName().CodeBase) + @"\Track\{0}").Replace("file:" + @"\", string.Empty) : (Path.GetDirectoryName(Assembly.GetExecutingAssembly().GetName().CodeBase) + @"\Track\{0}").Replace("file:" + @"\", string.Empty);
+        public static string TRACKDIRECTORYDATE = ConfigurationManager.AppSettings["TRACKDIRECTORYDATE"] != null ? !string.IsNullOrEmpty(ConfigurationManager.AppSettings["TRACKDIRECTORYDATE"].ToString()) ? ConfigurationManager.AppSettings["TRACKDIRECTORYDATE"].ToString() + @"\{0}" : TRACK.Remove(TRACK.LastIndexOf('\\')) : TRACK.Remove(TRACK.LastIndexOf('\\'));
         /// <summary>
         /// Appends one text block to the day's trace file. Static members are shared by every
         /// instance.

@@ -3,8 +3,9 @@ using System.Xml.Serialization;
 namespace IntegracaoSolviVel
 {
     /// <summary>
-    /// Without an XmlRoot the serializer expects the root element named after the class.
+    /// Reply wrapper for the refusal-reasons list; its root element starts lower-case like the others.
     /// </summary>
+    [XmlRoot(ElementName = "motivosRecusaResponse")]
     public class MotivosRecusaResponse
     {
         [XmlElement(ElementName = "motivosRecusaResult")]

@@ -75,9 +75,8 @@ namespace IntegracaoSolviVel
                 ServicePointManager.SecurityProtocol = SecurityProtocolType.Tls12;
 
                 HttpWebRequest httpRequest = (HttpWebRequest)WebRequest.Create(Url);
-                ASCIIEncoding encoding = new ASCIIEncoding();
-                // The body is ASCII-encoded: non-ASCII characters become "?", whatever charset the
-                // header declares.
+                // The body is encoded in the charset that the header declares.
+                Encoding encoding = Charset == Charset.UTF_8 ? Encoding.UTF8 : Encoding.GetEncoding(Charset == Charset.ISO_8859_8 ? "ISO-8859-8" : "ISO-8859-1");
                 byte[] btArray = encoding.GetBytes(XmlEnvio);
                 httpRequest.Method = "POST";
                 httpRequest.ContentLength = btArray.Length;

@@ -41,6 +41,8 @@ namespace IntegracaoSolviVel.Tests
             Assert.Equal("ERRO", refused.status);
             Assert.Null(refused.token);
             Assert.Contains("senha", refused.message);
+
+            Assert.Equal("OK", integra.Logar(new logarRequest { email = "acentos@distribuidor.local", pwd = "senha-ação", idProjeto = "1" }).status);
         }
 
         [Fact]

@@ -50,6 +50,9 @@ namespace IntegracaoSolviVel.Tests
             ReceberPedidosResult result = envelope.Body.ReceberPedidosResponse.receberPedidosResult;
             Assert.Equal("OK", result.status);
             Assert.Equal(new[] { "10", "11" }, result.pedidos.pedido.ConvertAll(p => p.Cod_pedido));
+
+            var motivos = (MotivosRecusaResponse)Util.Deserializar("<ns1:motivosRecusaResponse xmlns:ns1=\"urn:d\"><motivosRecusaResult><motivoRecusa><id>1</id></motivoRecusa><status>OK</status></motivosRecusaResult></ns1:motivosRecusaResponse>", typeof(MotivosRecusaResponse));
+            Assert.Equal("1", motivos.MotivosRecusaResult.MotivoRecusa.Id);
         }
     }
 }
