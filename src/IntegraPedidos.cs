@@ -109,9 +109,9 @@ namespace IntegracaoSolviVel
                 aceitarPedido ap = new aceitarPedido { aceitePedidoRequest = new AceitePedidoRequest() };
                 ap.aceitePedidoRequest = pPedido;
 
-                EnvelopeAceitarPedido oEnvelopeReceberPedidos = new EnvelopeAceitarPedido(AmbienteProdSolviVel) { body = new ResponseBodyAceitarPedido<aceitarPedido> { aceitarPedido = ap } };
+                EnvelopeAceitarPedido oEnvelopeAceitarPedido = new EnvelopeAceitarPedido(AmbienteProdSolviVel) { body = new ResponseBodyAceitarPedido<aceitarPedido> { aceitarPedido = ap } };
 
-                string XmlRequest = Util.ReturnXMLSoap(oEnvelopeReceberPedidos, true);
+                string XmlRequest = Util.ReturnXMLSoap(oEnvelopeAceitarPedido, true);
 
                 // The fragment after '#' is the SOAPAction and must match the operation in the
                 // body.
@@ -149,9 +149,9 @@ namespace IntegracaoSolviVel
                 IntegracaoSolviVel.Entity.Autorizacao aut = new IntegracaoSolviVel.Entity.Autorizacao { AutorizacaoRequest = new AutorizacaoRequest() };
                 aut.AutorizacaoRequest = Autorizacao;
 
-                EnvelopeAutorizacao oEnvelopeReceberPedidos = new EnvelopeAutorizacao(AmbienteProdSolviVel) { body = new ResponseBodyAutorizacao<IntegracaoSolviVel.Entity.Autorizacao> { autorizacao = aut } };
+                EnvelopeAutorizacao oEnvelopeAutorizacao = new EnvelopeAutorizacao(AmbienteProdSolviVel) { body = new ResponseBodyAutorizacao<IntegracaoSolviVel.Entity.Autorizacao> { autorizacao = aut } };
 
-                string XmlRequest = Util.ReturnXMLSoap(oEnvelopeReceberPedidos, true);
+                string XmlRequest = Util.ReturnXMLSoap(oEnvelopeAutorizacao, true);
 
                 string XmlResult = Util.ExecutePostSoap(UrlConfig, XmlRequest,"#autorizacao", ContentType.TextXml, Charset.UTF_8);
 
@@ -182,9 +182,9 @@ namespace IntegracaoSolviVel
 
                 en.entregarNfPedidoRequest = EntregarNfPedido;
 
-                EnvelopeEntregarNfPedido oEnvelopeReceberPedidos = new EnvelopeEntregarNfPedido(AmbienteProdSolviVel) { body = new ResponseBodyEntregarNfPedido<entregarNfPedido> { entregarNfPedido = en } };
+                EnvelopeEntregarNfPedido oEnvelopeEntregarNfPedido = new EnvelopeEntregarNfPedido(AmbienteProdSolviVel) { body = new ResponseBodyEntregarNfPedido<entregarNfPedido> { entregarNfPedido = en } };
 
-                string XmlRequest = Util.ReturnXMLSoap(oEnvelopeReceberPedidos, true);
+                string XmlRequest = Util.ReturnXMLSoap(oEnvelopeEntregarNfPedido, true);
 
                 string XmlResult = Util.ExecutePostSoap(UrlConfig, XmlRequest, "#entregarNfPedido", ContentType.TextXml, Charset.UTF_8);
 
@@ -217,9 +217,9 @@ namespace IntegracaoSolviVel
                 faturarPedido fp = new faturarPedido { faturarPedidoRequest = new FaturarPedidoRequest() };
                 fp.faturarPedidoRequest = FaturarPedido;
 
-                EnvelopeFaturarPedido oEnvelopeReceberPedidos = new EnvelopeFaturarPedido(AmbienteProdSolviVel) { body = new ResponseBodyFaturarPedido<faturarPedido> { faturarPedido = fp } };
+                EnvelopeFaturarPedido oEnvelopeFaturarPedido = new EnvelopeFaturarPedido(AmbienteProdSolviVel) { body = new ResponseBodyFaturarPedido<faturarPedido> { faturarPedido = fp } };
 
-                string XmlRequest = Util.ReturnXMLSoap(oEnvelopeReceberPedidos, true);
+                string XmlRequest = Util.ReturnXMLSoap(oEnvelopeFaturarPedido, true);
                 // Turns escaped angle brackets back into markup so nf_xml is embedded as XML
                 // rather than as text. This also unescapes any other field that contained "<" or
                 // ">".
@@ -256,9 +256,9 @@ namespace IntegracaoSolviVel
                 formasPagamento fp = new formasPagamento { FormasPagamentoRequest = new FormasPagamentoRequest() };
                 fp.FormasPagamentoRequest = FormaPagamento;
 
-                EnvelopeFormasPagamento oEnvelopeReceberPedidos = new EnvelopeFormasPagamento(AmbienteProdSolviVel) { body = new ResponseBodyFormasPagamento<formasPagamento> { formasPagamentoV2 = fp } };
+                EnvelopeFormasPagamento oEnvelopeFormasPagamento = new EnvelopeFormasPagamento(AmbienteProdSolviVel) { body = new ResponseBodyFormasPagamento<formasPagamento> { formasPagamentoV2 = fp } };
 
-                string XmlRequest = Util.ReturnXMLSoap(oEnvelopeReceberPedidos, true);
+                string XmlRequest = Util.ReturnXMLSoap(oEnvelopeFormasPagamento, true);
 
                 string XmlResult = Util.ExecutePostSoap(UrlConfig, XmlRequest, "#formasPagamentoV2", ContentType.TextXml, Charset.UTF_8);
 
@@ -287,9 +287,9 @@ namespace IntegracaoSolviVel
 
                 MotivosRecusaV2 mr = new MotivosRecusaV2 { motivosRecusaRequest = new MotivosRecusaRequest() };
                 mr.motivosRecusaRequest = MotivosRecusa;
-                EnvelopeMotivoRecusa oEnvelopeReceberPedidos = new EnvelopeMotivoRecusa(AmbienteProdSolviVel) { body = new ResponseBodyMotivosRecusa<MotivosRecusaV2> { motivosRecusaV2 = mr } };
+                EnvelopeMotivoRecusa oEnvelopeMotivoRecusa = new EnvelopeMotivoRecusa(AmbienteProdSolviVel) { body = new ResponseBodyMotivosRecusa<MotivosRecusaV2> { motivosRecusaV2 = mr } };
 
-                string XmlRequest = Util.ReturnXMLSoap(oEnvelopeReceberPedidos, true);
+                string XmlRequest = Util.ReturnXMLSoap(oEnvelopeMotivoRecusa, true);
 
                 string XmlResult = Util.ExecutePostSoap(UrlConfig, XmlRequest, "#motivosRecusaV2", ContentType.TextXml, Charset.UTF_8);
 
@@ -319,9 +319,9 @@ namespace IntegracaoSolviVel
 
                 ie.informarEstoqueRequest = InformarEstoque;
 
-                EnvelopeInformarEstoque oEnvelopeReceberPedidos = new EnvelopeInformarEstoque(AmbienteProdSolviVel) { body = new ResponseBodyInformarEstoque<informarEstoque> { informarEstoque = ie } };
+                EnvelopeInformarEstoque oEnvelopeInformarEstoque = new EnvelopeInformarEstoque(AmbienteProdSolviVel) { body = new ResponseBodyInformarEstoque<informarEstoque> { informarEstoque = ie } };
 
-                string XmlRequest = Util.ReturnXMLSoap(oEnvelopeReceberPedidos, true);
+                string XmlRequest = Util.ReturnXMLSoap(oEnvelopeInformarEstoque, true);
 
                 string XmlResult = Util.ExecutePostSoap(UrlConfig, XmlRequest, "#informarEstoque", ContentType.TextXml, Charset.UTF_8);
 
@@ -352,9 +352,9 @@ namespace IntegracaoSolviVel
 
                 log.logarRequest = pLogin;
 
-                EnvelopeLogar oEnvelopeReceberPedidos = new EnvelopeLogar(AmbienteProdSolviVel) { body = new ResponseBodyLogar<Logar> { logar = log } };
+                EnvelopeLogar oEnvelopeLogar = new EnvelopeLogar(AmbienteProdSolviVel) { body = new ResponseBodyLogar<Logar> { logar = log } };
 
-                string XmlRequest = Util.ReturnXMLSoap(oEnvelopeReceberPedidos, true);
+                string XmlRequest = Util.ReturnXMLSoap(oEnvelopeLogar, true);
 
                 string XmlResult = Util.ExecutePostSoap(UrlConfig, XmlRequest, "#logar", ContentType.TextXml, Charset.UTF_8);
 
@@ -385,9 +385,9 @@ namespace IntegracaoSolviVel
                 protocolo prot = new protocolo { protocoloRequest = new protocoloRequest() };
                 prot.protocoloRequest = Protocolo;
 
-                EnvelopeProtocolo oEnvelopeReceberPedidos = new EnvelopeProtocolo(AmbienteProdSolviVel) { body = new ResponseBodyProtocolo<protocolo> { protocolo = prot } };
+                EnvelopeProtocolo oEnvelopeProtocolo = new EnvelopeProtocolo(AmbienteProdSolviVel) { body = new ResponseBodyProtocolo<protocolo> { protocolo = prot } };
 
-                string XmlRequest = Util.ReturnXMLSoap(oEnvelopeReceberPedidos, true);
+                string XmlRequest = Util.ReturnXMLSoap(oEnvelopeProtocolo, true);
 
                 string XmlResult = Util.ExecutePostSoap(UrlConfig, XmlRequest, "#protocolo", ContentType.TextXml, Charset.UTF_8);
 
@@ -459,9 +459,9 @@ namespace IntegracaoSolviVel
                 recusarPedido rp = new recusarPedido { recusarPedidoRequest = new RecusarPedidoRequest() };
                 rp.recusarPedidoRequest = RecusarPedido;
 
-                EnvelopeRecusarPedido oEnvelopeReceberPedidos = new EnvelopeRecusarPedido(AmbienteProdSolviVel) { body = new ResponseBodyRecusarPedido<recusarPedido> { recusarPedido = rp } };
+                EnvelopeRecusarPedido oEnvelopeRecusarPedido = new EnvelopeRecusarPedido(AmbienteProdSolviVel) { body = new ResponseBodyRecusarPedido<recusarPedido> { recusarPedido = rp } };
 
-                string XmlRequest = Util.ReturnXMLSoap(oEnvelopeReceberPedidos, true);
+                string XmlRequest = Util.ReturnXMLSoap(oEnvelopeRecusarPedido, true);
 
                 string XmlResult = Util.ExecutePostSoap(UrlConfig, XmlRequest, "#recusarPedido", ContentType.TextXml, Charset.UTF_8);
 
@@ -497,9 +497,9 @@ namespace IntegracaoSolviVel
                 // unchanged.
                 nfitem = NFReversa;
 
-                EnvelopeNFReversa oEnvelopeReceberPedidos = new EnvelopeNFReversa(AmbienteProdSolviVel) { body = new ResponseBodyNFReversa<IntegracaoSolviVel.Request.NFReversaRequest> { NFReversa = nfitem } };
+                EnvelopeNFReversa oEnvelopeNFReversa = new EnvelopeNFReversa(AmbienteProdSolviVel) { body = new ResponseBodyNFReversa<IntegracaoSolviVel.Request.NFReversaRequest> { NFReversa = nfitem } };
 
-                string XmlRequest = Util.ReturnXMLSoap(oEnvelopeReceberPedidos, true);
+                string XmlRequest = Util.ReturnXMLSoap(oEnvelopeNFReversa, true);
 
                 string XmlResult = Util.ExecutePostSoap(UrlConfig, XmlRequest, "#NFReversa", ContentType.TextXml, Charset.UTF_8);
 
@@ -531,9 +531,9 @@ namespace IntegracaoSolviVel
 
                 nfitem = NFReversa;
 
-                EnvelopeNFReversaV2 oEnvelopeReceberPedidos = new EnvelopeNFReversaV2(AmbienteProdSolviVel) { body = new ResponseBodyNFReversaV2<IntegracaoSolviVel.Request.NFReversaV2Request> { NFReversaV2 = nfitem } };
+                EnvelopeNFReversaV2 oEnvelopeNFReversaV2 = new EnvelopeNFReversaV2(AmbienteProdSolviVel) { body = new ResponseBodyNFReversaV2<IntegracaoSolviVel.Request.NFReversaV2Request> { NFReversaV2 = nfitem } };
 
-                string XmlRequest = Util.ReturnXMLSoap(oEnvelopeReceberPedidos, true);
+                string XmlRequest = Util.ReturnXMLSoap(oEnvelopeNFReversaV2, true);
 
                 // Traced before posting, so the request is recorded even if the post fails.
                 GravaArquivo("XML ENVIO " + XmlRequest);
