@@ -106,8 +106,7 @@ namespace IntegracaoSolviVel
                 string UrlConfig = GetParametroValue("UrlSolviVel").Trim();
                 bool AmbienteProdSolviVel = bool.Parse(GetParametroValue("AmbienteProdSolviVel"));
 
-                aceitarPedido ap = new aceitarPedido { aceitePedidoRequest = new AceitePedidoRequest() };
-                ap.aceitePedidoRequest = pPedido;
+                aceitarPedido ap = new aceitarPedido { aceitePedidoRequest = pPedido };
 
                 EnvelopeAceitarPedido oEnvelopeAceitarPedido = new EnvelopeAceitarPedido(AmbienteProdSolviVel) { body = new ResponseBodyAceitarPedido<aceitarPedido> { aceitarPedido = ap } };
 
@@ -146,8 +145,7 @@ namespace IntegracaoSolviVel
                 string UrlConfig = GetParametroValue("UrlSolviVel").Trim();
                 bool AmbienteProdSolviVel = bool.Parse(GetParametroValue("AmbienteProdSolviVel"));
 
-                IntegracaoSolviVel.Entity.Autorizacao aut = new IntegracaoSolviVel.Entity.Autorizacao { AutorizacaoRequest = new AutorizacaoRequest() };
-                aut.AutorizacaoRequest = Autorizacao;
+                IntegracaoSolviVel.Entity.Autorizacao aut = new IntegracaoSolviVel.Entity.Autorizacao { AutorizacaoRequest = Autorizacao };
 
                 EnvelopeAutorizacao oEnvelopeAutorizacao = new EnvelopeAutorizacao(AmbienteProdSolviVel) { body = new ResponseBodyAutorizacao<IntegracaoSolviVel.Entity.Autorizacao> { autorizacao = aut } };
 
@@ -178,9 +176,7 @@ namespace IntegracaoSolviVel
                 string UrlConfig = GetParametroValue("UrlSolviVel").Trim();
                 bool AmbienteProdSolviVel = bool.Parse(GetParametroValue("AmbienteProdSolviVel"));
 
-                entregarNfPedido en = new entregarNfPedido { entregarNfPedidoRequest = new EntregarNfPedidoRequest() };
-
-                en.entregarNfPedidoRequest = EntregarNfPedido;
+                entregarNfPedido en = new entregarNfPedido { entregarNfPedidoRequest = EntregarNfPedido };
 
                 EnvelopeEntregarNfPedido oEnvelopeEntregarNfPedido = new EnvelopeEntregarNfPedido(AmbienteProdSolviVel) { body = new ResponseBodyEntregarNfPedido<entregarNfPedido> { entregarNfPedido = en } };
 
@@ -214,8 +210,7 @@ namespace IntegracaoSolviVel
                 string UrlConfig = GetParametroValue("UrlSolviVel").Trim();
                 bool AmbienteProdSolviVel = bool.Parse(GetParametroValue("AmbienteProdSolviVel"));
 
-                faturarPedido fp = new faturarPedido { faturarPedidoRequest = new FaturarPedidoRequest() };
-                fp.faturarPedidoRequest = FaturarPedido;
+                faturarPedido fp = new faturarPedido { faturarPedidoRequest = FaturarPedido };
 
                 EnvelopeFaturarPedido oEnvelopeFaturarPedido = new EnvelopeFaturarPedido(AmbienteProdSolviVel) { body = new ResponseBodyFaturarPedido<faturarPedido> { faturarPedido = fp } };
 
@@ -253,8 +248,7 @@ namespace IntegracaoSolviVel
                 string UrlConfig = GetParametroValue("UrlSolviVel").Trim();
                 bool AmbienteProdSolviVel = bool.Parse(GetParametroValue("AmbienteProdSolviVel"));
 
-                formasPagamento fp = new formasPagamento { FormasPagamentoRequest = new FormasPagamentoRequest() };
-                fp.FormasPagamentoRequest = FormaPagamento;
+                formasPagamento fp = new formasPagamento { FormasPagamentoRequest = FormaPagamento };
 
                 EnvelopeFormasPagamento oEnvelopeFormasPagamento = new EnvelopeFormasPagamento(AmbienteProdSolviVel) { body = new ResponseBodyFormasPagamento<formasPagamento> { formasPagamentoV2 = fp } };
 
@@ -285,8 +279,7 @@ namespace IntegracaoSolviVel
                 string UrlConfig = GetParametroValue("UrlSolviVel").Trim();
                 bool AmbienteProdSolviVel = bool.Parse(GetParametroValue("AmbienteProdSolviVel"));
 
-                MotivosRecusaV2 mr = new MotivosRecusaV2 { motivosRecusaRequest = new MotivosRecusaRequest() };
-                mr.motivosRecusaRequest = MotivosRecusa;
+                MotivosRecusaV2 mr = new MotivosRecusaV2 { motivosRecusaRequest = MotivosRecusa };
                 EnvelopeMotivoRecusa oEnvelopeMotivoRecusa = new EnvelopeMotivoRecusa(AmbienteProdSolviVel) { body = new ResponseBodyMotivosRecusa<MotivosRecusaV2> { motivosRecusaV2 = mr } };
 
                 string XmlRequest = Util.ReturnXMLSoap(oEnvelopeMotivoRecusa, true);
@@ -315,9 +308,7 @@ namespace IntegracaoSolviVel
                 string UrlConfig = GetParametroValue("UrlSolviVel").Trim();
                 bool AmbienteProdSolviVel = bool.Parse(GetParametroValue("AmbienteProdSolviVel"));
 
-                informarEstoque ie = new informarEstoque { informarEstoqueRequest = new InformarEstoqueRequest() };
-
-                ie.informarEstoqueRequest = InformarEstoque;
+                informarEstoque ie = new informarEstoque { informarEstoqueRequest = InformarEstoque };
 
                 EnvelopeInformarEstoque oEnvelopeInformarEstoque = new EnvelopeInformarEstoque(AmbienteProdSolviVel) { body = new ResponseBodyInformarEstoque<informarEstoque> { informarEstoque = ie } };
 
@@ -348,9 +339,7 @@ namespace IntegracaoSolviVel
             {
                 string UrlConfig = GetParametroValue("UrlSolviVel").Trim();
                 bool AmbienteProdSolviVel = bool.Parse(GetParametroValue("AmbienteProdSolviVel"));
-                Logar log = new Logar { logarRequest = new logarRequest() };
-
-                log.logarRequest = pLogin;
+                Logar log = new Logar { logarRequest = pLogin };
 
                 EnvelopeLogar oEnvelopeLogar = new EnvelopeLogar(AmbienteProdSolviVel) { body = new ResponseBodyLogar<Logar> { logar = log } };
 
@@ -382,8 +371,7 @@ namespace IntegracaoSolviVel
                 string UrlConfig = GetParametroValue("UrlSolviVel").Trim();
                 bool AmbienteProdSolviVel = bool.Parse(GetParametroValue("AmbienteProdSolviVel"));
 
-                protocolo prot = new protocolo { protocoloRequest = new protocoloRequest() };
-                prot.protocoloRequest = Protocolo;
+                protocolo prot = new protocolo { protocoloRequest = Protocolo };
 
                 EnvelopeProtocolo oEnvelopeProtocolo = new EnvelopeProtocolo(AmbienteProdSolviVel) { body = new ResponseBodyProtocolo<protocolo> { protocolo = prot } };
 
@@ -417,8 +405,7 @@ namespace IntegracaoSolviVel
                 string UrlConfig = GetParametroValue("UrlSolviVel").Trim();
                 bool AmbienteProdSolviVel = bool.Parse(GetParametroValue("AmbienteProdSolviVel"));
 
-                receberPedidos rec = new receberPedidos { receberPedidosRequest = new ReceberPedidosRequest() };
-                rec.receberPedidosRequest = Pedidos;
+                receberPedidos rec = new receberPedidos { receberPedidosRequest = Pedidos };
 
                 EnvelopeReceberPedidos oEnvelopeReceberPedidos = new EnvelopeReceberPedidos(AmbienteProdSolviVel) { body = new ResponseBodyReceberPedidos<receberPedidos> { receberPedidos = rec } };
 
@@ -456,8 +443,7 @@ namespace IntegracaoSolviVel
                 string UrlConfig = GetParametroValue("UrlSolviVel").Trim();
                 bool AmbienteProdSolviVel = bool.Parse(GetParametroValue("AmbienteProdSolviVel"));
 
-                recusarPedido rp = new recusarPedido { recusarPedidoRequest = new RecusarPedidoRequest() };
-                rp.recusarPedidoRequest = RecusarPedido;
+                recusarPedido rp = new recusarPedido { recusarPedidoRequest = RecusarPedido };
 
                 EnvelopeRecusarPedido oEnvelopeRecusarPedido = new EnvelopeRecusarPedido(AmbienteProdSolviVel) { body = new ResponseBodyRecusarPedido<recusarPedido> { recusarPedido = rp } };
 
@@ -491,13 +477,7 @@ namespace IntegracaoSolviVel
                 string UrlConfig = GetParametroValue("UrlSolviVel").Trim();
                 bool AmbienteProdSolviVel = bool.Parse(GetParametroValue("AmbienteProdSolviVel"));
 
-                IntegracaoSolviVel.Request.NFReversaRequest nfitem = new IntegracaoSolviVel.Request.NFReversaRequest { NfReversaResult = new IntegracaoSolviVel.Entity.NfReversa() };
-
-                // The caller's object replaces the one just built, so the caller's request is sent
-                // unchanged.
-                nfitem = NFReversa;
-
-                EnvelopeNFReversa oEnvelopeNFReversa = new EnvelopeNFReversa(AmbienteProdSolviVel) { body = new ResponseBodyNFReversa<IntegracaoSolviVel.Request.NFReversaRequest> { NFReversa = nfitem } };
+                EnvelopeNFReversa oEnvelopeNFReversa = new EnvelopeNFReversa(AmbienteProdSolviVel) { body = new ResponseBodyNFReversa<IntegracaoSolviVel.Request.NFReversaRequest> { NFReversa = NFReversa } };
 
                 string XmlRequest = Util.ReturnXMLSoap(oEnvelopeNFReversa, true);
 
@@ -527,11 +507,7 @@ namespace IntegracaoSolviVel
                 string UrlConfig = GetParametroValue("UrlSolviVel").Trim();
                 bool AmbienteProdSolviVel = bool.Parse(GetParametroValue("AmbienteProdSolviVel"));
 
-                IntegracaoSolviVel.Request.NFReversaV2Request nfitem = new IntegracaoSolviVel.Request.NFReversaV2Request { nfReversaRequest = new IntegracaoSolviVel.Entity.NfReversaV2() };
-
-                nfitem = NFReversa;
-
-                EnvelopeNFReversaV2 oEnvelopeNFReversaV2 = new EnvelopeNFReversaV2(AmbienteProdSolviVel) { body = new ResponseBodyNFReversaV2<IntegracaoSolviVel.Request.NFReversaV2Request> { NFReversaV2 = nfitem } };
+                EnvelopeNFReversaV2 oEnvelopeNFReversaV2 = new EnvelopeNFReversaV2(AmbienteProdSolviVel) { body = new ResponseBodyNFReversaV2<IntegracaoSolviVel.Request.NFReversaV2Request> { NFReversaV2 = NFReversa } };
 
                 string XmlRequest = Util.ReturnXMLSoap(oEnvelopeNFReversaV2, true);
 
@@ -560,9 +536,7 @@ namespace IntegracaoSolviVel
         /// </summary>
         protected string GetParametroValue(string Key)
         {
-            #region LOCALVARIABLE
             string Value = string.Empty;
-            #endregion
             try
             {
                 ParametrosConfig p = new ParametrosConfig();
@@ -603,9 +577,8 @@ namespace IntegracaoSolviVel
                 oLog.Response = pResponse;
                 oLog.GravarLog();
             }
-            catch (Exception ex)
+            catch (Exception)
             {
-                string Erro = ex.Message;
             }
         }
     }

@@ -162,7 +162,6 @@ namespace IntegracaoSolviVel
         public static object Deserializar(string xml, Type tipo)
         {
 
-            XmlDocument doc = new XmlDocument();
             XDocument xd = XDocument.Parse(xml, LoadOptions.PreserveWhitespace);
 
             // Namespace declarations are removed first, and prefixed names are then reduced to
@@ -186,8 +185,7 @@ namespace IntegracaoSolviVel
             // afterwards.
             XmlReader rdr = XmlReader.Create(new StringReader(xml));
             rdr.MoveToContent();
-            XElement xInput = XElement.Load(rdr);
-            string sInput = xInput.ToString(SaveOptions.DisableFormatting);
+            XElement.Load(rdr);
 
             // Encoded carriage returns are dropped so that values do not end in CR.
             xml = @"<?xml version='1.0' encoding='UTF-8'?>" + xml.Replace("&#13;", "");

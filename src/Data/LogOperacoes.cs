@@ -47,7 +47,7 @@ namespace IntegracaoSolviVel.Data
                 cmd.Parameters.AddWithValue("@Protocolo", Protocolo);
                 cmd.Parameters.AddWithValue("@Request", Request);
                 cmd.Parameters.AddWithValue("@Response", Response);
-                int rows = cmd.ExecuteNonQuery();
+                cmd.ExecuteNonQuery();
             }
             catch (Exception ex)
             {
