@@ -14,7 +14,7 @@ namespace IntegracaoSolviVel
         [XmlElement(ElementName = "Header", Namespace = "http://schemas.xmlsoap.org/soap/envelope/")]
         public string Header { get; set; }
         [XmlAttribute(AttributeName = "soapenv", Namespace = "http://schemas.xmlsoap.org/soap/envelope/")]
-        public string soapenva { get; set; }
+        public string soapenv { get; set; }
         [XmlAttribute(AttributeName = "xsd", Namespace = "http://www.w3.org/2001/XMLSchema")]
         public string xsd { get; set; }
         [XmlAttribute(AttributeName = "xsi", Namespace = "http://www.w3.org/2001/XMLSchema-instance")]
